@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MusicInMenu : MonoBehaviour
+{
+	public float playEllemexAfter = 3f;
+
+	private void Start()
+	{
+	}
+}
