@@ -1,0 +1,30 @@
+// The game as a test sees it: started fresh through the example's scene builders, with
+// PlayerPrefs in a new temp folder.
+using System;
+using System.IO;
+using UnityEngine;
+
+public abstract class Game : IDisposable
+{
+	protected readonly StringWriter Log = new StringWriter();
+	readonly TextWriter m_Out = Console.Out;
+
+	protected Game()
+	{
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Console.SetOut(Log);
+	}
+
+	/// <summary>Starts the program as the example does: the start screen and its first frame.</summary>
+	protected void Start() { Runner.Start(); }
+
+	protected void Line(string line) { Runner.Line(line); }
+
+	protected static GameObject Find(string name) { return Runner.Find(name); }
+
+	public void Dispose()
+	{
+		Console.SetOut(m_Out);
+		Host.Reset();
+	}
+}
