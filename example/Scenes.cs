@@ -8,6 +8,7 @@ public static partial class Scenes
 	public static void StartScreen()
 	{
 		Root(5);
+		Data();
 		StartCommon();
 		StartTouch();
 		StartMain();
@@ -32,6 +33,23 @@ public static partial class Scenes
 	static partial void HouseMain();
 	static partial void HouseRooms();
 	static partial void HouseAds();
+
+	/// <summary>GameData, kept across scenes, with its URLs and flags as the inspector sets them
+	/// for the Android full build.</summary>
+	static void Data()
+	{
+		if (GameData.instance != null) return;
+		GameData data = Make<GameData>("GameData");
+		data.xmlURLMoreAppsGoogle = "http://www.moreapps.example/moreapps/house_google.xml";
+		data.xmlURLMoreAppsAmazon = "http://www.moreapps.example/moreapps/house_amazon.xml";
+		data.xmlURLMoreAppsIOS = "http://www.moreapps.example/moreapps/house_ios.xml";
+		data.xmlURLMoreAppsIOS_lite = "http://www.moreapps.example/moreapps/house_ios_lite.xml";
+		data.xmlURLForGrownUps = "http://www.moreapps.example/moreapps/grownups.xml";
+		data.xmlURLForGrownUpsIosLite = "http://www.moreapps.example/moreapps/grownups_ios_lite.xml";
+		data.xmlURLForGrownUpsAndroid = "http://www.moreapps.example/moreapps/grownups_android.xml";
+		data.iosFullVersionUrl = "https://apps.example/house-full";
+		data.isAndroidFull = true;
+	}
 
 	/// <summary>A new object under parent (or at the root), at a local position.</summary>
 	public static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
