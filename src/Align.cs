@@ -59,9 +59,7 @@ public class Align : MonoBehaviour
 				break;
 
 			case Alignment.Center:
-				// Half of the upper-right point is the screen centre only when the lower-left
-				// corner is at the origin.
-				transform.position = new Vector3(upperRight.x / 2, -upperRight.y / 2, transform.position.z);
+				transform.position = new Vector3((lowerLeft.x + upperRight.x) / 2, (lowerLeft.y + upperRight.y) / 2, transform.position.z);
 				break;
 
 			default:

@@ -25,6 +25,7 @@ public class AudioPlayer : MonoBehaviour {
 
 	void Awake()
 	{
+		instance = this;
 	}
 
 	void OnDestroy()

@@ -32,4 +32,12 @@ public class LocalizedTextReplaceNumber : LocalizedText
 		// Invoke looks up "SetDirty" by name on this behaviour.
 		Invoke("SetDirty", 0.1f);
     }
+
+	void SetDirty()
+	{
+		if (m_Text != null)
+		{
+			m_Text.SetAllDirty();
+		}
+	}
 }

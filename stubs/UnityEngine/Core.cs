@@ -391,7 +391,8 @@ namespace UnityEngine
 					if (i.due > Time.time + 0.0001f || !s_Invokes.Contains(i)) continue;
 					if (i.target.m_Destroyed) { s_Invokes.Remove(i); continue; }
 					if (i.repeat > 0) i.due += i.repeat; else s_Invokes.Remove(i);
-					Call(i.target, i.method, null, out _);
+					Call(i.target, i.method, null, out bool found);
+					if (!found) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
 				}
 				RunCoroutines(false);
 				Broadcast(Live(), "LateUpdate");
