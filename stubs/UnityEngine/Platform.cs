@@ -84,8 +84,9 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Fetches http(s) through HttpClient (honouring http_proxy/https_proxy) or file:// from
-	/// disk in the background; a coroutine that yields it waits until isDone.</summary>
+	/// <summary>Fetches http(s) (a GET, or a POST with data) through HttpClient (honouring
+	/// http_proxy/https_proxy) or file:// from disk in the background; a coroutine that yields it
+	/// waits until isDone.</summary>
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		static readonly HttpClient s_Http = new HttpClient();
@@ -93,23 +94,31 @@ namespace UnityEngine
 		byte[] m_Bytes;
 		string m_Error;
 
-		public WWW(string url)
+		public WWW(string url) : this(url, null, null) { }
+
+		/// <summary>A POST of postData with the headers; a GET when postData is null.</summary>
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
-			m_Task = Task.Run(Fetch);
+			m_Task = Task.Run(() => Fetch(postData, headers));
 		}
 
-		async Task Fetch()
+		async Task Fetch(byte[] postData, Dictionary<string, string> headers)
 		{
 			try
 			{
 				if (url.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
 				{
-					string path = Uri.UnescapeDataString(url.Substring(5)).TrimStart('/');
+					// As a URI: a query or fragment is no part of the file's path.
+					string path = Uri.UnescapeDataString(url.Substring(5).Split('?', '#')[0]).TrimStart('/');
 					m_Bytes = await File.ReadAllBytesAsync(OperatingSystem.IsWindows() ? path : "/" + path);
 					return;
 				}
-				using (HttpResponseMessage r = await s_Http.GetAsync(url))
+				var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+				if (postData != null) request.Content = new ByteArrayContent(postData);
+				foreach (var h in headers ?? new Dictionary<string, string>())
+					if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value)) request.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);
+				using (HttpResponseMessage r = await s_Http.SendAsync(request))
 				{
 					m_Bytes = await r.Content.ReadAsByteArrayAsync();
 					if (!r.IsSuccessStatusCode) m_Error = (int)r.StatusCode + " " + r.ReasonPhrase;
@@ -119,7 +128,16 @@ namespace UnityEngine
 		}
 
 		public string url { get; }
-		public bool isDone { get { return m_Task.IsCompleted; } }
+		/// <summary>Frames take real time in Unity: while the fetch is pending, each look waits up to
+		/// a frame's time for it.</summary>
+		public bool isDone
+		{
+			get
+			{
+				if (!m_Task.IsCompleted) m_Task.Wait(TimeSpan.FromSeconds(Time.deltaTime));
+				return m_Task.IsCompleted;
+			}
+		}
 		public override bool keepWaiting { get { return !isDone; } }
 		public string error { get { return isDone ? m_Error : null; } }
 		public byte[] bytes { get { return isDone && m_Bytes != null ? m_Bytes : Array.Empty<byte>(); } }

@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+public class MoreAppsTests : Game
+{
+	static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "server");
+	static int s_Port;
+
+	/// <summary>.NET reads the proxy settings once, at a process's first request, and every test
+	/// starts the start screen: so they point at one port from the start, where the server listens
+	/// only while a test here serves.</summary>
+	[ModuleInitializer]
+	internal static void PointTheProxyAtOnePort()
+	{
+		using (MoreAppsServer server = new MoreAppsServer(Folder))
+		{
+			server.UseAsProxy();
+			s_Port = server.Port;
+		}
+	}
+
+	static MoreAppsServer Serve() { return new MoreAppsServer(Folder, s_Port); }
+
+	public MoreAppsTests() { NextLevelName.isDownloadedMoreApps = NextLevelName.isDownloadedGrownUps = false; }
+
+	static string Data(string path) { return Path.Combine(Application.persistentDataPath, path); }
+
+	[Fact]
+	public void OnlineTheFeedAndGrownUpsPageAreCachedAndShown()
+	{
+		using (Serve())
+		{
+			Start();
+			Line("wait 2");
+		}
+		Assert.True(File.Exists(Data("old/house_google_update2016_11_22.xml")) && File.Exists(Data("old/fish.png")) && File.Exists(Data("oldGrownUps/grownups_android.xml")));
+		Assert.Empty(Directory.GetFiles(Data("new")));
+		Line("tap More Apps Button");
+		Line("show fish.png");
+		Line("show Grown Ups Title");
+		Line("tap fish.png");
+		Assert.Contains("> fish.png: position (97.0, 2.5, -4.0) active", Log.ToString());
+		Assert.Contains("in Fun for All", Log.ToString());
+		Assert.Contains("text \"For grown-ups\"", Log.ToString());
+		Assert.Contains("OpenURL: https://play.example/fish", Log.ToString());
+	}
+
+	[Fact]
+	public void OfflineTheCachedCopyShowsOrTheNoConnectionMessage()
+	{
+		using (Serve())
+		{
+			Start();
+			Line("wait 2");
+		}
+		Start();
+		Line("wait 1");
+		Assert.NotNull(Find("farm.png"));
+		Assert.Equal("For grown-ups", Find("Grown Ups Title").GetComponent<UnityEngine.UI.Text>().text);
+
+		Application.persistentDataPath = Data("elsewhere");
+		Start();
+		Line("wait 1");
+		Assert.True(Find("No Connection").activeSelf);
+		Assert.Throws<ArgumentException>(() => Find("farm.png"));
+	}
+
+	[Fact]
+	public void TheAmazonFeedsGroupsAndLiteEntriesAndThePageInTheDeviceLanguage()
+	{
+		PlayerPrefs.SetInt("amazon", 1);
+		Environment.SetEnvironmentVariable("GAME_DEVICE_LANGUAGE", "ru");
+		try
+		{
+			using (Serve())
+			{
+				Start();
+				Line("wait 2");
+			}
+		}
+		finally { Environment.SetEnvironmentVariable("GAME_DEVICE_LANGUAGE", null); }
+		Assert.Equal("Image Placer", Find("cover.png").transform.parent.name);
+		Assert.Equal("Fun for All", Find("cars.png").transform.parent.name);
+		Assert.Equal("Other Apps", Find("farm.png").transform.parent.name);
+		Assert.True(File.Exists(Data("old/house_lite.png")));
+		Assert.Equal("Для взрослых", Find("Grown Ups Title").GetComponent<UnityEngine.UI.Text>().text);
+		Line("tap More Apps Button");
+		Line("tap Review");
+		Assert.Contains("OpenURL: https://amazon.example/house/review", Log.ToString());
+	}
+
+	[Fact]
+	public void AFeedWithAnEmptyMinibanerGivesNothingAndABrokenOneThrows()
+	{
+		string file = Data("feed.xml");
+		File.WriteAllText(file, "<data><minibaner></minibaner><more_apps><header/></more_apps></data>");
+		XMLParser parser = new XMLParser();
+		parser.ParseLinks(file);
+		Assert.Empty(parser.images);
+		Assert.Equal(string.Empty, parser.moreAppsLink);
+		File.WriteAllText(file, "<data><minibaner>");
+		Assert.Throws<XMLParseException>(() => parser.ParseLinks(file));
+	}
+
+	[Fact]
+	public void TheIconAsksWithItsInfoAndVersionSavesAndShowsANewIconAndOpensTheStore()
+	{
+		using (Serve())
+		{
+			Start();
+			Line("wait 1");
+			Assert.Contains("POST https://moreapps.example/MoreAppsHouse Version: 0 {\"AppName\":\"House\",\"OS\":\"Android\"}", Log.ToString());
+			Assert.True(File.Exists(Data("MoreAppsIconInfo/Icon.png")));
+			Assert.NotNull(Find("More Apps Icon Image").GetComponent<SpriteRenderer>().sprite);
+			Start();
+			Line("wait 1");
+			Assert.Contains("Version: 2", Log.ToString());
+			Assert.NotNull(Find("More Apps Icon Image").GetComponent<SpriteRenderer>().sprite);
+		}
+		Line("click More Apps Icon");
+		Line("wait 1");
+		Assert.True(Find("More Apps Window").activeInHierarchy);
+		Assert.Equal(new Vector3(-120, -90, 0), Find("More Apps Icon").transform.localPosition);
+	}
+
+	[Fact]
+	public void TheMoreAppsButtonTurnsPlayOffAndOpensTheStore()
+	{
+		Start();
+		Line("tap More Apps Button");
+		Assert.False(Find("play_button").GetComponent<Button>().isActive);
+		Assert.True(Find("More Apps Window").activeInHierarchy);
+	}
+}
