@@ -22,7 +22,7 @@ public class XMLElement
     {
         try
         {
-            Fill(XElement.Load(reader, LoadOptions.SetLineInfo));
+            Fill(XElement.Load(reader));
         }
         catch (XmlException e)
         {

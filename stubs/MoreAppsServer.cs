@@ -61,6 +61,7 @@ public sealed class MoreAppsServer : IDisposable
 		}
 		s_CertificateFile = Path.Combine(Path.GetTempPath(), "moreapps-server-" + Environment.ProcessId + ".pem");
 		File.WriteAllText(s_CertificateFile, s_Certificate.ExportCertificatePem());
+		AppDomain.CurrentDomain.ProcessExit += delegate { File.Delete(s_CertificateFile); };
 	}
 
 	async Task Accept()
@@ -75,7 +76,7 @@ public sealed class MoreAppsServer : IDisposable
 	}
 
 	/// <summary>One request a connection, each read bounded in time and size.</summary>
-	async Task Serve(TcpClient client)
+	void Serve(TcpClient client)
 	{
 		using (client)
 		{
@@ -89,7 +90,7 @@ public sealed class MoreAppsServer : IDisposable
 				{
 					Write(stream, "HTTP/1.1 200 Connection established\r\n\r\n");
 					var tls = new SslStream(stream);
-					await tls.AuthenticateAsServerAsync(s_Certificate);
+					tls.AuthenticateAsServer(s_Certificate);
 					stream = tls;
 					prefix = "https://" + head[0].Split(' ')[1].Split(':')[0];
 					head = ReadHead(stream);

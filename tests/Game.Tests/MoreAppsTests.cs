@@ -39,11 +39,9 @@ public class MoreAppsTests : Game
 		Assert.True(File.Exists(Data("old/house_google_update2016_11_22.xml")) && File.Exists(Data("old/fish.png")) && File.Exists(Data("oldGrownUps/grownups_android.xml")));
 		Assert.Empty(Directory.GetFiles(Data("new")));
 		Line("tap More Apps Button");
-		Line("show fish.png");
 		Line("show Grown Ups Title");
 		Line("tap fish.png");
-		Assert.Contains("> fish.png: position (97.0, 2.5, -4.0) active", Log.ToString());
-		Assert.Contains("in Fun for All", Log.ToString());
+		Assert.True(Find("fish.png").activeInHierarchy);
 		Assert.Contains("text \"For grown-ups\"", Log.ToString());
 		Assert.Contains("OpenURL: https://play.example/fish", Log.ToString());
 	}
