@@ -269,7 +269,7 @@ public class Moving : MonoBehaviour
 		// Call after the orthographic size changes; rebasing destPos on the current camera keeps
 		// LateUpdate from moving it.
 		cameraScale = (float)cameraInstance.pixelHeight / (cameraInstance.orthographicSize * 2f);
-		destPos = (0f - cameraInstance.transform.position) * cameraScale;
+		destPos = (-cameraInstance.transform.position) * cameraScale;
 	}
 
 	private void LateUpdate()

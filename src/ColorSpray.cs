@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ColorSpray : MonoBehaviour
+{
+	public Color color = Color.red;
+}
