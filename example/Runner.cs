@@ -137,6 +137,8 @@ public static class Runner
 		Image image = go.GetComponent<Image>();
 		if (image != null) s += " colour " + image.color + " sprite " + (image.sprite != null ? image.sprite.name : "none");
 		if (go.transform.parent != null) s += " in " + go.transform.parent.name;
+		Dragable drg = go.GetComponent<Dragable>();
+		if (drg != null && drg.holder != null) s += " held by " + drg.holder.GetGameObject().name;
 		return s;
 	}
 }

@@ -56,12 +56,13 @@ public static partial class Scenes
 		Thing("Over", all, 10f, -15.8f, 3f, 4f, 0.6f).tag = "Over";
 
 		// Floor n (0 lowest) has the camera at y -(3 - n) * 6.8; its rooms meet at camera x 8.5.
+		// Items are held at most 4.8 above its foot, so the 5 long drop ray reaches the floor.
 		LiftasManager lift = Make<LiftasManager>("LiftasManager", all);
 		lift.sourse = lift.gameObject.AddComponent<AudioSource>();
 		for (int n = 0; n < 4; n++)
 		{
 			float y = -(3 - n) * moving.step;
-			moving.floorDimensions[n] = new Rect(-8.9f, y - 3.4f, 34.8f, 6.8f);
+			moving.floorDimensions[n] = new Rect(-8.9f, y - 3.4f, 34.8f, 4.8f);
 			Thing("Floor " + (n + 1), all, 8.5f, y - 3f, 1f, 34.8f, 0.8f).tag = "DropArea";
 			Transform stop = Make("Liftas " + (n + 1), lift.transform, 1.5f, y - 1f, 2f).transform;
 			stop.gameObject.AddComponent<ElevatorStop>();
@@ -74,19 +75,16 @@ public static partial class Scenes
 		Thing("elevator_floor", box, 0f, -1.5f, 0f, 3f, 0.2f, ColliderType.Holder);
 
 		// Floor 0, left: seen from camera x 8.5.
-		Item("ball", all, 6f, -22.6f, 0f, 0.8f, 0.8f);
-		Thing("ball_slot", all, 6f, -19.5f, 0.5f, 1f, 1f, ColliderType.Holder).AddComponent<DropArea>().acceptId = "ball";
-		Transform toyBox = Make<Box>("toy_box", all, 8.5f, -22.4f, 1f).transform;
-		toyBox.gameObject.AddComponent<BoxWithItems>();
-		Thing("toy_box_floor", toyBox, 0f, -0.5f, 0f, 2f, 0.2f, ColliderType.Holder);
-		Dragable block = Item("block", toyBox, 0f, -0.1f, -1.1f, 0.6f, 0.6f);
+		Item("ball", all, 7f, -22.6f, 0f, 0.8f, 0.8f);
+		Thing("ball_slot", all, 7f, -19.5f, 0.5f, 1f, 1f, ColliderType.Holder).AddComponent<DropArea>().acceptId = "ball";
 		Dragable kid = Item("kid", all, 10.5f, -22.5f, 0f, 0.8f, 1f);
 		kid.isCharacter = true;
 		Character character = kid.gameObject.AddComponent<Character>();
 		character.standing = kid.GetComponent<SpriteRenderer>().sprite;
 		character.sitting = new Sprite { name = "kid_sit" };
 		Thing("seat", Make<Chair>("chair", all, 12.5f, -21.9f, 0.5f).transform, 0f, -0.6f, 0f, 1f, 0.2f, ColliderType.SittingPlace);
-		Thing("portal", all, 14.5f, -21.5f, 0.5f, 1f, 2f).AddComponent<PortalManager>().destination = new Vector3(5f, -22.6f, 0f);
+		Thing("bed", all, 5f, -22.5f, 0.5f, 1.2f, 0.4f, ColliderType.Bed).AddComponent<Chair>();
+		Thing("portal", all, 14.5f, -21.5f, 0.5f, 1f, 2f).AddComponent<PortalManager>().destination = new Vector3(9f, -22.6f, 0f);
 
 		// Floor 0, right: seen from camera x 17.
 		Thing("car", all, 16.5f, -22.6f, 0.5f, 1.5f, 0.8f, ColliderType.Car).AddComponent<Car>();
@@ -100,7 +98,13 @@ public static partial class Scenes
 		food.gameObject.AddComponent<FeedFish>().particle = food.gameObject.AddComponent<ParticleSystem>();
 		Thing("aquarium", all, 23.8f, -19.5f, 0.5f, 2f, 1.5f, ColliderType.TriggerArea).AddComponent<TrigerArea>();
 
-		// HUD buttons wired in the scene to Moving.GotoPoint (the kitchen, floor 2) and to
+		// Floor 3, beside the elevator where it starts: a toy box that gives out a block.
+		Transform toyBox = Make<Box>("toy_box", all, 6f, -2f, 1f).transform;
+		toyBox.gameObject.AddComponent<BoxWithItems>();
+		Thing("toy_box_floor", toyBox, 0f, -0.5f, 0f, 2f, 0.2f, ColliderType.Holder);
+		Dragable block = Item("block", toyBox, 0f, -0.1f, -1.1f, 0.6f, 0.6f);
+
+		// HUD buttons wired in the scene to Moving.GotoPoint (a point in floor 2, right) and to
 		// Dragable.Destroy on the block.
 		Thing("goto_button", hud, -8f, 1.5f, 10f, 1f, 1f).AddComponent<Button>().onClick.AddListener(() => moving.GotoPoint(new Vector3(20f, -6.8f, 0f)));
 		Thing("trash_button", hud, -8f, -1.5f, 10f, 1f, 1f).AddComponent<Button>().onClick.AddListener(() => block.Destroy(0.5f));
