@@ -13,7 +13,6 @@ public class Character : MonoBehaviour
 
 	public void Sit()
 	{
-		animateMovement = false;
 		GetComponent<SpriteRenderer>().sprite = sitting;
 	}
 
