@@ -454,14 +454,15 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a method by name, as Unity calls its messages; an exception is logged, as
-		/// Unity logs it, and the frame goes on.</summary>
-		internal static object Call(Component target, string name, object arg, out bool found)
+		/// Unity logs it, and the frame goes on. Only a message (SendMessage) reaches a method that
+		/// takes a value.</summary>
+		internal static object Call(Component target, string name, object arg, out bool found, bool message = false)
 		{
 			found = false;
 			foreach (MethodInfo m in Methods(target.GetType(), name))
 			{
 				ParameterInfo[] ps = m.GetParameters();
-				if (ps.Length == 1 && arg != null && !ps[0].ParameterType.IsInstanceOfType(arg)) continue;
+				if (ps.Length == 1 && (!message || arg != null && !ps[0].ParameterType.IsInstanceOfType(arg))) continue;
 				found = true;
 				try { return m.Invoke(target, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }); }
 				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
@@ -474,7 +475,7 @@ namespace UnityEngine
 			bool any = false;
 			if (go.activeInHierarchy)
 				foreach (Component c in go.m_Components.ToArray())
-					if (c is MonoBehaviour && !c.m_Destroyed) { Call(c, name, value, out bool found); any |= found; }
+					if (c is MonoBehaviour && !c.m_Destroyed) { Call(c, name, value, out bool found, true); any |= found; }
 			if (!any && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
