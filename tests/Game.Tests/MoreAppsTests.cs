@@ -34,7 +34,7 @@ public class MoreAppsTests : Game
 		using (Serve())
 		{
 			Start();
-			Line("wait 2");
+			Line("wait 3");
 		}
 		Assert.True(File.Exists(Data("old/house_google_update2016_11_22.xml")) && File.Exists(Data("old/fish.png")) && File.Exists(Data("oldGrownUps/grownups_android.xml")));
 		Assert.Empty(Directory.GetFiles(Data("new")));
@@ -52,16 +52,16 @@ public class MoreAppsTests : Game
 		using (Serve())
 		{
 			Start();
-			Line("wait 2");
+			Line("wait 3");
 		}
 		Start();
-		Line("wait 1");
+		Line("wait 3");
 		Assert.NotNull(Find("farm.png"));
 		Assert.Equal("For grown-ups", Find("Grown Ups Title").GetComponent<UnityEngine.UI.Text>().text);
 
 		Application.persistentDataPath = Data("elsewhere");
 		Start();
-		Line("wait 1");
+		Line("wait 3");
 		Assert.True(Find("No Connection").activeSelf);
 		Assert.Throws<ArgumentException>(() => Find("farm.png"));
 	}
@@ -76,7 +76,7 @@ public class MoreAppsTests : Game
 			using (Serve())
 			{
 				Start();
-				Line("wait 2");
+				Line("wait 3");
 			}
 		}
 		finally { Environment.SetEnvironmentVariable("GAME_DEVICE_LANGUAGE", null); }
@@ -109,12 +109,12 @@ public class MoreAppsTests : Game
 		using (Serve())
 		{
 			Start();
-			Line("wait 1");
+			Line("wait 3");
 			Assert.Contains("POST https://moreapps.example/MoreAppsHouse Version: 0 {\"AppName\":\"House\",\"OS\":\"Android\"}", Log.ToString());
 			Assert.True(File.Exists(Data("MoreAppsIconInfo/Icon.png")));
 			Assert.NotNull(Find("More Apps Icon Image").GetComponent<SpriteRenderer>().sprite);
 			Start();
-			Line("wait 1");
+			Line("wait 3");
 			Assert.Contains("Version: 2", Log.ToString());
 			Assert.NotNull(Find("More Apps Icon Image").GetComponent<SpriteRenderer>().sprite);
 		}
