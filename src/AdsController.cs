@@ -137,6 +137,7 @@ public class AdsController : MonoBehaviour
 	{
 		m_Activated = true;
 		m_LockAnimationObject.SetActive(true);
+		Invoke("EnableObjects", m_LockAnimationObject.GetComponent<Animation>().clip.length);
 	}
 
 	public void SetTimeWatched()

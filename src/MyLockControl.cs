@@ -69,7 +69,7 @@ public class MyLockControl : MonoBehaviour {
       CytarenSdk.PlayVideo(()=> {
 
 		  PlayerPrefs.SetInt("Floor"+floor + "_Count",
-			  PlayerPrefs.GetInt("Floor" + floor + "_Count", 1) - 1);
+			  PlayerPrefs.GetInt("Floor" + floor + "_Count", floor == 1 ? lockCounut1 : floor == 3 ? lockCounut3 : lockCounut4) - 1);
 		  UpdateUI();
 	  });
 	}

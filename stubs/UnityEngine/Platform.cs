@@ -1,4 +1,4 @@
-// Stand-in for Unity's platform services: Application, PlayerPrefs, Resources, WWW, JsonUtility, SystemInfo.
+// Stand-in for Unity's platform services: Application, PlayerPrefs, Resources, WWW, JsonUtility, SystemInfo, Handheld.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,7 +33,8 @@ namespace UnityEngine
 			}
 			set { s_DataPath = value; }
 		}
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		/// <summary>Reachable unless GAME_OFFLINE is set; the host or a test may set it.</summary>
+		public static NetworkReachability internetReachability { get; set; } = Environment.GetEnvironmentVariable("GAME_OFFLINE") != null ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string lastOpenedURL { get; set; }
 
 		public static void OpenURL(string url) { lastOpenedURL = url; Console.WriteLine("OpenURL: " + url); }
@@ -215,6 +216,18 @@ namespace UnityEngine
 		public static string deviceUniqueIdentifier
 		{
 			get { return Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).ToLowerInvariant(); }
+		}
+	}
+
+	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+
+	public static class Handheld
+	{
+		/// <summary>Unity pauses while the movie plays to its end; here it is printed and has ended on return.</summary>
+		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
+		{
+			Debug.Log("Handheld: PlayFullScreenMovie " + path);
+			return true;
 		}
 	}
 }

@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class AdsTests : Game
+{
+	[Fact]
+	public void AdsButtonPlaysTheWeightedPickBehindTheKidLockAndItsRewardUnlocks()
+	{
+		Start();
+		Line("tap Ads Button");
+		Line("tap " + Answer(false));
+		Assert.True(Find("Ads Lock").activeSelf);
+		Line("tap Ads Button");
+		Line("tap " + Answer(true));
+		Assert.Contains("IronSource: showRewardedVideo", Log.ToString());
+		Assert.Equal(1, PlayerPrefs.GetInt("AdIndex"));
+		Assert.False(Find("Ads Lock").activeSelf);
+		Assert.True(Find("Unlock Animation").activeSelf);
+		Assert.True(PlayerPrefs.HasKey("AdsTimer"));
+	}
+
+	[Fact]
+	public void AnUnreadyPickFallsBackToTheFirstReadyProviderAndKeepsItsIndex()
+	{
+		PlayerPrefs.SetInt("AdIndex", 2);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Start();
+		Unlock();
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Assert.Contains("IronSource: showRewardedVideo", Log.ToString());
+		Assert.Equal(2, PlayerPrefs.GetInt("AdIndex"));
+		PlayerPrefs.SetString("AdsTimer", new DateTime(2000, 1, 1).ToString());
+		Start();
+		Unlock();
+		Assert.Contains("PlayFullScreenMovie", Log.ToString());
+		Assert.Equal(3, PlayerPrefs.GetInt("AdIndex"));
+		Assert.False(Find("Ads Lock").activeSelf);
+	}
+
+	[Fact]
+	public void UnlockCountsDownTwentyMinutesFromTheSavedTimeThenTheLockReturns()
+	{
+		PlayerPrefs.SetString("AdsTimer", DateTime.Now.AddMinutes(-20).AddSeconds(2).ToString());
+		Start();
+		Assert.False(Find("Ads Lock").activeSelf);
+		Assert.Matches("^00:0[12]$", Find("Ads Timer").GetComponent<Text>().text);
+		Thread.Sleep(2100);
+		Line("wait 0.1");
+		Assert.True(Find("Lock Animation").activeSelf);
+		Assert.False(Find("Ads Timer").activeSelf);
+		Line("wait 1");
+		Assert.True(Find("Ads Lock").activeSelf);
+		Assert.False(Find("Lock Animation").activeSelf);
+	}
+
+	[Fact]
+	public void AmazonHidesTheAdButtonsAndTheSignsFollowTheNetwork()
+	{
+		Environment.SetEnvironmentVariable("GAME_STORE", "amazon");
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Start();
+		Environment.SetEnvironmentVariable("GAME_STORE", null);
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Assert.False(Find("Ads Button").activeSelf);
+		Assert.True(Find("Ads Offline").activeSelf);
+		Assert.False(Find("Ads Online").activeSelf);
+	}
+
+	[Fact]
+	public void EachFloorVideoLowersItsCountAndAtZeroTheLockOpens()
+	{
+		PlayerPrefs.SetInt("Floor4_Count", 1);
+		Start();
+		Line("tap Watch Ad 1");
+		Line("tap Watch Ad 4");
+		Start();
+		Assert.Equal("9", Find("Watch Times 1").GetComponent<Text>().text);
+		Assert.True(Find("Floor Lock 1").activeSelf);
+		Assert.False(Find("Floor Lock 4").activeSelf);
+	}
+
+	[Fact]
+	public void BannerShowsAndAFullVideoComesEvery180Seconds()
+	{
+		Start();
+		Assert.Contains("CytarenSdk: ShowBannerBottom", Log.ToString());
+		Line("wait 179");
+		Assert.DoesNotContain("PlayCheatFullVideo", Log.ToString());
+		Line("wait 1");
+		Assert.Contains("PlayCheatFullVideo", Log.ToString());
+	}
+
+	void Unlock()
+	{
+		Line("tap Ads Button");
+		Line("tap " + Answer(true));
+	}
+
+	/// <summary>The answer button a person picks after reading the task "a + b = ?", or a wrong one.</summary>
+	static string Answer(bool right)
+	{
+		string[] w = Find("KidLock Task").GetComponent<TextMesh>().text.Split(' ');
+		string sum = (int.Parse(w[0]) + int.Parse(w[2])).ToString();
+		return Host.Objects.First(g => g.name.StartsWith("KidLock Answer") && (g.GetComponent<TextMesh>().text == sum) == right).name;
+	}
+}
