@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -84,10 +85,17 @@ public class AdsTests : Game
 	}
 
 	[Fact]
-	public void BannerShowsAndAFullVideoComesEvery180Seconds()
+	public void BannersFloorChangesAndAFullVideoEvery180SecondsMakeTheirAdCalls()
 	{
+		ApplicationModel.nextFloor = 1;
 		Start();
+		SceneManager.LoadScene(Runner.House);
+		Host.Step();
+		Line("tap down_button");
 		Assert.Contains("CytarenSdk: ShowBannerBottom", Log.ToString());
+		Assert.Contains("CytarenSdk: ShowBigNativeBottom", Log.ToString());
+		Assert.Contains("PlayFullVideoTime\nCytarenSdk: ShowCheatBigNativeBottom", Log.ToString().Replace("\r", ""));
+		Assert.Contains("CytarenSdk: ShowCheatBannerBottom", Log.ToString());
 		Line("wait 179");
 		Assert.DoesNotContain("PlayCheatFullVideo", Log.ToString());
 		Line("wait 1");
