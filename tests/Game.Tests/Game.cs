@@ -2,6 +2,7 @@
 // PlayerPrefs in a new temp folder.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 public abstract class Game : IDisposable
@@ -13,6 +14,8 @@ public abstract class Game : IDisposable
 	{
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Console.SetOut(Log);
+		// A new app run: the hint's once-a-session flag starts unset.
+		typeof(Closethis).GetField("isShow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 	}
 
 	/// <summary>Starts the program as the example does: the start screen and its first frame.</summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -87,7 +86,6 @@ public class LangTests : Game
 	[Fact]
 	public void HintHidesAfterSixSecondsThenAtOnceAfterTheResetButtonReloads()
 	{
-		typeof(Closethis).GetField("isShow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false); // a new app run
 		Start();
 		GameObject title = Find("Title");
 		Line("wait 5.9");
