@@ -75,8 +75,8 @@ public class LangTests : Game
 		Start();
 		Line("show Title");
 		Line("show Hint");
-		Assert.Contains("Title: position (92.1, 4.5, 0.0)", Log.ToString());
-		Assert.Contains("Hint: position (100.0, 0.0, 0.0)", Log.ToString());
+		Assert.Contains("Title: position (-7.9, 4.5, 0.0)", Log.ToString());
+		Assert.Contains("Hint: position (0.0, 0.0, 0.0)", Log.ToString());
 		Assert.Equal(40, Find("LockHint").GetComponent<Text>().fontSize);
 		Host.SetScreen(1920, 1080, 440);
 		SceneManager.LoadScene(Runner.StartScreen);
