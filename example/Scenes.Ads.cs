@@ -63,13 +63,14 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>A floor's lock on the HUD with its count of videos left and its watch-ad button.</summary>
+	/// <summary>The chooser's lock on a floor button, with its count of videos left and its watch-ad
+	/// button in front.</summary>
 	static GameObject FloorLock(Transform hud, int floor, out Text count, out Button watchAd)
 	{
-		GameObject floorLock = Make("Floor Lock " + floor, hud, -5, floor * 2 - 5, 10);
+		GameObject floorLock = GameObject.Find("floor" + floor + "_lock");
 		floorLock.AddComponent<SpriteRenderer>();
-		count = Make<Text>("Watch Times " + floor, floorLock.transform, 1, 0);
-		watchAd = Make<Button>("Watch Ad " + floor, floorLock.transform, -0.5f, 0);
+		count = Make<Text>("Watch Times " + floor, floorLock.transform, 0, 0.5f);
+		watchAd = Make<Button>("Watch Ad " + floor, floorLock.transform, 0, 0, -1);
 		Box2D(watchAd.gameObject, 1.5f, 1);
 		return floorLock;
 	}

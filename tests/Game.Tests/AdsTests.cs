@@ -76,12 +76,14 @@ public class AdsTests : Game
 	{
 		PlayerPrefs.SetInt("Floor4_Count", 1);
 		Start();
+		Line("tap play_button");
+		Line("wait 1");
 		Line("tap Watch Ad 1");
 		Line("tap Watch Ad 4");
 		Start();
 		Assert.Equal("9", Find("Watch Times 1").GetComponent<Text>().text);
-		Assert.True(Find("Floor Lock 1").activeSelf);
-		Assert.False(Find("Floor Lock 4").activeSelf);
+		Assert.True(Find("floor1_lock").activeSelf);
+		Assert.False(Find("floor4_lock").activeSelf);
 	}
 
 	[Fact]
