@@ -36,7 +36,6 @@ public static partial class Scenes
 		Box2D(button, 1.5f, 1.5f);
 		button.AddComponent<Button>();
 		MoreAppsButtonIntro intro = button.AddComponent<MoreAppsButtonIntro>();
-		if (hud.Find("play_button") == null) Make<Button>("play_button", hud, 6, -3.5f, 10); // TEMP until start lands
 		intro.m_PlayButton = hud.Find("play_button").GetComponent<Button>();
 		intro.MoreApps = moreApps;
 
