@@ -128,17 +128,23 @@ public static class Runner
 	public static string Show(GameObject go)
 	{
 		string s = go.name + ": position " + go.transform.position + (go.activeInHierarchy ? " active" : " inactive");
+		if (go.transform.localScale != Vector3.one) s += " scale " + go.transform.localScale;
 		Text text = go.GetComponent<Text>();
 		TextMesh mesh = go.GetComponent<TextMesh>();
 		if (text != null) s += " text \"" + text.text + "\"";
 		if (mesh != null) s += " text \"" + mesh.text + "\"";
 		SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
-		if (sr != null) s += " colour " + sr.color + " sprite " + (sr.sprite != null ? sr.sprite.name : "none");
+		if (sr != null) s += " colour " + sr.color + " sprite " + (sr.sprite != null ? sr.sprite.name : "none") + (sr.enabled ? "" : " (hidden)");
+		ParticleSystem ps = go.GetComponent<ParticleSystem>();
+		if (ps != null) s += " particles " + (ps.isPlaying && ps.emission.enabled ? "on" : "off") + ", " + ps.emitted + " emitted";
+		AudioSource audio = go.GetComponent<AudioSource>();
+		if (audio != null) s += " sounds played [" + string.Join(", ", audio.played.Select(c => c.name)) + "]" + (audio.isPlaying ? " playing" : "");
 		Image image = go.GetComponent<Image>();
 		if (image != null) s += " colour " + image.color + " sprite " + (image.sprite != null ? image.sprite.name : "none");
 		if (go.transform.parent != null) s += " in " + go.transform.parent.name;
 		Dragable drg = go.GetComponent<Dragable>();
 		if (drg != null && drg.holder != null) s += " held by " + drg.holder.GetGameObject().name;
+		if (drg != null && !drg.active) s += " switched off";
 		return s;
 	}
 }
