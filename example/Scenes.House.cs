@@ -4,6 +4,33 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	/// <summary>A placeholder sprite.</summary>
+	static SpriteRenderer Sprite(string name, Transform parent, float x, float y, float z)
+	{
+		SpriteRenderer sr = Make<SpriteRenderer>(name, parent, x, y, z);
+		sr.sprite = new Sprite { name = name };
+		return sr;
+	}
+
+	/// <summary>A placeholder sprite with a collider; type marks what it is to a dragged item.</summary>
+	static GameObject Thing(string name, Transform parent, float x, float y, float z, float w, float h, ColliderType type = ColliderType.Undefined)
+	{
+		GameObject go = Sprite(name, parent, x, y, z).gameObject;
+		Box2D(go, w, h);
+		if (type != ColliderType.Undefined) go.AddComponent<ObjectType>().type = type;
+		return go;
+	}
+
+	/// <summary>A thing a child drags, its bounds set with AutoSetup.</summary>
+	static Dragable Item(string name, Transform parent, float x, float y, float z, float w, float h)
+	{
+		Dragable drg = Thing(name, parent, x, y, z, w, h).AddComponent<Dragable>();
+		drg.id = name;
+		drg.scaleOnPress = 1.2f;
+		drg.AutoSetup();
+		return drg;
+	}
+
 	static partial void HouseMain()
 	{
 		Transform hud = GameObject.Find("Root/Hud Camera").transform;
@@ -17,23 +44,6 @@ public static partial class Scenes
 		moving.floorDimensions = new Rect[4];
 		moving.CharsTable = Make<CharacterSelect>("CharsTable", all).gameObject;
 
-		// A placeholder sprite with a collider; type marks what it is to a dragged item.
-		GameObject Thing(string name, Transform parent, float x, float y, float z, float w, float h, ColliderType type = ColliderType.Undefined)
-		{
-			GameObject go = Make(name, parent, x, y, z);
-			Box2D(go, w, h);
-			go.AddComponent<SpriteRenderer>().sprite = new Sprite { name = name };
-			if (type != ColliderType.Undefined) go.AddComponent<ObjectType>().type = type;
-			return go;
-		}
-		Dragable Item(string name, Transform parent, float x, float y, float z, float w, float h)
-		{
-			Dragable drg = Thing(name, parent, x, y, z, w, h).AddComponent<Dragable>();
-			drg.id = name;
-			drg.scaleOnPress = 1.2f;
-			drg.AutoSetup();
-			return drg;
-		}
 		void LiftButton(string name, Transform stop, bool up)
 		{
 			GameObject button = Thing(name, stop, 2.5f, up ? 0.5f : -0.5f, -0.2f, 0.8f, 0.8f);

@@ -12,27 +12,6 @@ public static partial class Scenes
 		Transform all = GameObject.Find("AllObjects").transform;
 
 		AudioClip Clip(string name) { return new AudioClip { name = name }; }
-		SpriteRenderer Sprite(string name, Transform parent, float x, float y, float z)
-		{
-			SpriteRenderer sr = Make<SpriteRenderer>(name, parent, x, y, z);
-			sr.sprite = new Sprite { name = name };
-			return sr;
-		}
-		GameObject Thing(string name, Transform parent, float x, float y, float z, float w, float h, ColliderType type = ColliderType.Undefined)
-		{
-			GameObject go = Sprite(name, parent, x, y, z).gameObject;
-			Box2D(go, w, h);
-			if (type != ColliderType.Undefined) go.AddComponent<ObjectType>().type = type;
-			return go;
-		}
-		Dragable Item(string name, Transform parent, float x, float y, float z, float w, float h)
-		{
-			Dragable drg = Thing(name, parent, x, y, z, w, h).AddComponent<Dragable>();
-			drg.id = name;
-			drg.scaleOnPress = 1.2f;
-			drg.AutoSetup();
-			return drg;
-		}
 		// A box whose own collider is its floor.
 		Box Shelf(string name, Transform parent, float x, float y, float z, float w)
 		{

@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public abstract class Game : IDisposable
 {
@@ -14,12 +15,23 @@ public abstract class Game : IDisposable
 	{
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Console.SetOut(Log);
-		// A new app run: the hint's once-a-session flag starts unset.
+		// A new app run: the once-a-session flags start unset.
 		typeof(Closethis).GetField("isShow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		NextLevelName.isDownloadedMoreApps = NextLevelName.isDownloadedGrownUps = false;
 	}
 
 	/// <summary>Starts the program as the example does: the start screen and its first frame.</summary>
 	protected void Start() { Runner.Start(); }
+
+	/// <summary>The house on the floor and x the start screen stores.</summary>
+	protected void House(int floor, float x = 0f)
+	{
+		ApplicationModel.nextFloor = floor;
+		ApplicationModel.floorX = x;
+		Start();
+		SceneManager.LoadScene(Runner.House);
+		Host.Step();
+	}
 
 	protected void Line(string line) { Runner.Line(line); }
 

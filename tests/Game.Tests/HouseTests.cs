@@ -5,16 +5,6 @@ using Xunit;
 
 public class HouseTests : Game
 {
-	/// <summary>The house on the floor and x the start screen stores.</summary>
-	void House(int floor, float x = 0f)
-	{
-		ApplicationModel.nextFloor = floor;
-		ApplicationModel.floorX = x;
-		Start();
-		SceneManager.LoadScene(Runner.House);
-		Host.Step();
-	}
-
 	static void At(string name, float x, float y)
 	{
 		Vector3 position = Find(name).transform.position;

@@ -24,8 +24,6 @@ public class MoreAppsTests : Game
 
 	static MoreAppsServer Serve() { return new MoreAppsServer(Folder, s_Port); }
 
-	public MoreAppsTests() { NextLevelName.isDownloadedMoreApps = NextLevelName.isDownloadedGrownUps = false; }
-
 	static string Data(string path) { return Path.Combine(Application.persistentDataPath, path); }
 
 	[Fact]

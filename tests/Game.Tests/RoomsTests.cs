@@ -5,16 +5,6 @@ using Xunit;
 
 public class RoomsTests : Game
 {
-	/// <summary>The house on the floor and x the start screen stores.</summary>
-	void House(int floor, float x = 0f)
-	{
-		ApplicationModel.nextFloor = floor;
-		ApplicationModel.floorX = x;
-		Start();
-		SceneManager.LoadScene(Runner.House);
-		Host.Step();
-	}
-
 	static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 
 	static string[] Played(AudioSource source) { return source.played.Select(c => c.name).ToArray(); }
