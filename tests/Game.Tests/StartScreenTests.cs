@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -39,6 +40,8 @@ public class StartScreenTests : Game
 		Line("wait 1");
 		Assert.Equal((true, -1f), (Clip("start").enabled, Clip("start").speed));
 		Assert.Equal(0f, LockScale(), 3);
+		// Play and Close each ask for the cheat banner and a timed full video.
+		Assert.Equal(2, Regex.Matches(Log.ToString(), @"CytarenSdk: ShowCheatBannerBottom\s+CytarenSdk: PlayFullVideoTime").Count);
 
 		ApplicationModel.nextFloor = 0;
 		Start();
@@ -84,6 +87,6 @@ public class StartScreenTests : Game
 		Start();
 		Line("tap play_button");
 		Assert.False(Find("nextday_gift_window").activeSelf || Find("nextday_gift_button").activeSelf);
-		Assert.Single(System.Text.RegularExpressions.Regex.Matches(Log.ToString(), "PlayVideo"));
+		Assert.Single(Regex.Matches(Log.ToString(), "PlayVideo"));
 	}
 }
