@@ -78,11 +78,17 @@ public static class Runner
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 	static void Say(string s) { Console.WriteLine("> " + s); }
 
-	/// <summary>A touch that begins at from, moves there in the given frames and ends at to.</summary>
+	/// <summary>A touch that begins at from, moves there in the given frames and ends at to. A tap
+	/// (no moves) holds still for a short press's three frames, as a finger does.</summary>
 	public static void Touch(Vector2 from, Vector2 to, int moves)
 	{
 		Input.Feed(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began });
 		Host.Step();
+		for (int i = 0; moves == 0 && i < 3; i++)
+		{
+			Input.Feed(new Touch { fingerId = 0, position = from, phase = TouchPhase.Stationary });
+			Host.Step();
+		}
 		for (int i = 1; i <= moves; i++)
 		{
 			Vector2 at = Vector2.Lerp(from, to, (float)i / moves);

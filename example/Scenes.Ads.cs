@@ -22,9 +22,14 @@ public static partial class Scenes
 
 		AdsController controller = Make<AdsController>("AdsController");
 		controller.m_Amazon = Environment.GetEnvironmentVariable("GAME_STORE") == "amazon";
+		// The Amazon build's flag, which the more-apps feed and the review link read.
+		if (controller.m_Amazon) PlayerPrefs.SetInt("amazon", 1);
 		GameObject adsLock = Make("Ads Lock", hud, 5, 2, 10);
 		adsLock.AddComponent<SpriteRenderer>();
 		controller.m_ObjectsToDeactivate.Add(adsLock);
+		// Hiding the floor locks' holder opens every floor; showing it again brings back only the
+		// locks that MyLockControl keeps.
+		controller.m_ObjectsToDeactivate.Add(hud.Find("Floor Locks").gameObject);
 		controller.m_AvailableObjects.Add(Make<SpriteRenderer>("Ads Online", adsLock.transform, 0, 1).gameObject);
 		controller.m_UnavailableObjects.Add(Make<SpriteRenderer>("Ads Offline", adsLock.transform, 0, 1).gameObject);
 		GameObject adsButton = Make("Ads Button", adsLock.transform);
@@ -69,8 +74,8 @@ public static partial class Scenes
 	{
 		GameObject floorLock = GameObject.Find("floor" + floor + "_lock");
 		floorLock.AddComponent<SpriteRenderer>();
-		count = Make<Text>("Watch Times " + floor, floorLock.transform, 0, 0.5f);
-		watchAd = Make<Button>("Watch Ad " + floor, floorLock.transform, 0, 0, -1);
+		count = Make<Text>("Watch Times " + floor, floorLock.transform, 3, 0.5f);
+		watchAd = Make<Button>("Watch Ad " + floor, floorLock.transform, 3, 0, -1);
 		Box2D(watchAd.gameObject, 1.5f, 1);
 		return floorLock;
 	}

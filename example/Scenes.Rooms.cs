@@ -48,6 +48,7 @@ public static partial class Scenes
 		drawer.drawer = drawerBox.gameObject;
 		Thing("drawer_floor", drawerBox.transform, 0f, -0.05f, 0.1f, 1.4f, 0.1f, ColliderType.Holder);
 		Item("sock", drawerBox.transform, 0f, 0.15f, 0f, 0.5f, 0.4f);
+		drawerBox.SetActive(false); // shut, as a closed drawer leaves its box
 
 		Dragable rattle = Item("rattle", all, 8f, -9.2f, -0.1f, 0.4f, 0.4f);
 		DragableSounds rattleSounds = rattle.gameObject.AddComponent<DragableSounds>();

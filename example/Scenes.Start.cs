@@ -25,7 +25,8 @@ public static partial class Scenes
 		start.floor2 = HudButton("floor2", hud, 0, -1.5f, 4.8f, 1.4f);
 		start.floor3 = HudButton("floor3", hud, 0, 0, 4.8f, 1.4f);
 		start.floor4 = HudButton("floor4", hud, 0, 1.5f, 4.8f, 1.4f);
-		start.m_Locks = new GameObject[] { Lock(start.floor1), Lock(start.floor3), Lock(start.floor4) };
+		Transform locks = Make("Floor Locks", hud, 0, 0, 10).transform;
+		start.m_Locks = new GameObject[] { Lock(start.floor1, locks), Lock(start.floor3, locks), Lock(start.floor4, locks) };
 
 		start.NextDay_Gift = HudButton("nextday_gift_button", hud, 7.5f, 4, 1.5f, 1.5f);
 		NextDay_Gift_Manager gift = Make<NextDay_Gift_Manager>("NextDay_Gift_Manager");
@@ -52,10 +53,12 @@ public static partial class Scenes
 		return go.AddComponent<Button>();
 	}
 
-	/// <summary>A floor's lock, shrunk to nothing until the chooser opens.</summary>
-	static GameObject Lock(Button floor)
+	/// <summary>A floor's lock under the locks' holder, in front of its floor button: while it
+	/// shows, its collider takes the button's touches. Shrunk to nothing until the chooser opens.</summary>
+	static GameObject Lock(Button floor, Transform holder)
 	{
-		GameObject go = Make(floor.name + "_lock", floor.transform, 2, 0, 0);
+		GameObject go = Make(floor.name + "_lock", holder, 0, floor.transform.localPosition.y, -0.5f);
+		Box2D(go, 7, 2);
 		go.transform.localScale = Vector3.zero;
 		go.AddComponent<TweenScale>().duration = 0.5f;
 		return go;

@@ -10,6 +10,8 @@ public class Box : MonoBehaviour, IHolder, IMoveable
 	public bool needOverlap;
 	public Vector3 destinationRotation;
 	public List<Transform> list = new List<Transform>();
+	/// <summary>False while the box is shut: its items, and any that come in, are switched off.</summary>
+	bool isActive = true;
 
 	public event ItemMoved OnItemDroped;
 
@@ -26,7 +28,7 @@ public class Box : MonoBehaviour, IHolder, IMoveable
 	}
 
 	/// <summary>
-	/// The listed items become this box's, each kept where it stands.
+	/// The listed items become this box's, each kept where it stands, switched on or off with it.
 	/// </summary>
 	public void Organise()
 	{
@@ -35,6 +37,7 @@ public class Box : MonoBehaviour, IHolder, IMoveable
 			Dragable drg = t.GetComponent<Dragable>();
 			drg.holder = this;
 			drg.possitionInTheBox = t.localPosition;
+			drg.active = isActive;
 		}
 	}
 
@@ -58,6 +61,7 @@ public class Box : MonoBehaviour, IHolder, IMoveable
 		drg.transform.parent = transform;
 		drg.possitionInTheBox = transform.InverseTransformPoint(destinationPoint);
 		list.Add(drg.transform);
+		drg.active = isActive;
 		iTween.MoveTo(drg.gameObject, iTween.Hash("position", destinationPoint, "time", 0.3f, "easetype", iTween.EaseType.easeInQuad, "oncomplete", "CompleteDrop"));
 		iTween.RotateTo(drg.gameObject, destinationRotation, 0.3f);
 		return true;
@@ -78,6 +82,7 @@ public class Box : MonoBehaviour, IHolder, IMoveable
 
 	public void SetActive(bool active)
 	{
+		isActive = active;
 		foreach (Transform t in list)
 		{
 			t.GetComponent<Dragable>().active = active;

@@ -594,6 +594,8 @@ public class Dragable :MonoBehaviour {
 
     }
 
+    public void Drop() { Drop(0f); }
+
     public void Drop(float delay)
     {
         bool dropit = false;

@@ -125,6 +125,10 @@ public class LoadLocaly : MonoBehaviour
 
         for (int i = 0; i < urls.Count; i++)
         {
+            // A "?name=" entry was saved under its name plus ".png" and goes to FileDownloader,
+            // as LoadFromInternet does.
+            int which2 = urls[i].LastIndexOf("?name=");
+            if (which2 > -1) urls[i] = urls[i].Substring(which2 + 6) + ".png";
             WWW tmpWWW = new WWW("file:///" + Application.persistentDataPath + "/old/" + urls[i]);
             yield return tmpWWW;
             if (!string.IsNullOrEmpty(tmpWWW.error))
@@ -141,6 +145,7 @@ public class LoadLocaly : MonoBehaviour
                 int which = urls[i].LastIndexOf('/');
                 string fileName = urls[i].Substring(which + 1);
                 Texture2D t = tmpWWW.texture;
+                if (which2 > -1) { GetComponent<FileDownloader>().imageList[fileName] = t; continue; }
                 imagePlacer.imageList.Add(t);
                 imagePlacer.imageNames.Add(fileName);
                 // links is read by the same index as urls.

@@ -11,13 +11,12 @@ namespace SmartLocalization
 {
 	public class SmartCultureInfo
 	{
-		public string languageCode, englishName, nativeName;
+		public string languageCode, englishName;
 
-		public SmartCultureInfo(string languageCode, string englishName, string nativeName)
+		public SmartCultureInfo(string languageCode, string englishName)
 		{
 			this.languageCode = languageCode;
 			this.englishName = englishName;
-			this.nativeName = nativeName;
 		}
 	}
 
@@ -55,9 +54,9 @@ namespace SmartLocalization
 			try
 			{
 				CultureInfo c = CultureInfo.GetCultureInfo(code);
-				return new SmartCultureInfo(code, c.EnglishName, c.NativeName);
+				return new SmartCultureInfo(code, c.EnglishName);
 			}
-			catch (CultureNotFoundException) { return new SmartCultureInfo(code, code, code); }
+			catch (CultureNotFoundException) { return new SmartCultureInfo(code, code); }
 		}
 
 		/// <summary>The device language (CultureInfo.CurrentUICulture, or the GAME_DEVICE_LANGUAGE

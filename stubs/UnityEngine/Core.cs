@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object ob ? this == ob : (o == null && IsNull(this)); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public int GetInstanceID() { return GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static void Destroy(Object obj, float t = 0f) { if (!IsNull(obj)) Host.QueueDestroy(obj, t); }
@@ -182,8 +181,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return Host.s_Objects.FirstOrDefault(g => !g.m_Destroyed && g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 	}
 
 	public class Component : Object
@@ -229,7 +226,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Host.s_Invokes.RemoveAll(i => i.target == (object)this); }
 		public void CancelInvoke(string methodName) { Host.s_Invokes.RemoveAll(i => i.target == (object)this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Host.s_Invokes.Any(i => i.target == (object)this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Host.Call(this, methodName, null, out _)); }
@@ -268,8 +264,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float unscaledTime { get { return time; } }
-		public static float unscaledDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get { return Host.FrameTime; } set { } }
 		public static float timeScale = 1f;
 		public static int frameCount { get; internal set; }
 	}
@@ -330,7 +324,6 @@ namespace UnityEngine
 		public static GameObject[] Objects { get { return s_Objects.Where(g => !g.m_Destroyed).ToArray(); } }
 
 		public static void RegisterScene(string name, Action builder) { s_Scenes[name] = builder; }
-		public static string[] SceneNames { get { return s_Scenes.Keys.ToArray(); } }
 
 		internal static void RequestScene(string name)
 		{

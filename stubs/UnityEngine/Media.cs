@@ -62,7 +62,6 @@ namespace UnityEngine
 			played.Add(clip);
 		}
 		public void Stop() { m_Playing = false; m_OneShotEnd = float.NegativeInfinity; }
-		public void Pause() { Stop(); }
 	}
 
 	public class ParticleSystem : Component
@@ -211,7 +210,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public int sortingOrder;
 	}
 
 	public class SpriteRenderer : Renderer
@@ -229,6 +227,4 @@ namespace UnityEngine
 	}
 
 	public sealed class GUITexture : Behaviour { }
-
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 }

@@ -35,9 +35,8 @@ namespace UnityEngine
 		}
 		/// <summary>Reachable unless GAME_OFFLINE is set; the host or a test may set it.</summary>
 		public static NetworkReachability internetReachability { get; set; } = Environment.GetEnvironmentVariable("GAME_OFFLINE") != null ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static string lastOpenedURL { get; set; }
 
-		public static void OpenURL(string url) { lastOpenedURL = url; Console.WriteLine("OpenURL: " + url); }
+		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 	}
 
 	/// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath, written on each change.</summary>

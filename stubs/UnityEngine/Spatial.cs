@@ -27,7 +27,6 @@ namespace UnityEngine
 		}
 		public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild(int index) { return m_Children[index]; }
 		public IEnumerator GetEnumerator() { return m_Children.ToList().GetEnumerator(); }
 		public Transform Find(string path)
 		{
@@ -39,7 +38,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
 
 		public Vector3 lossyScale { get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); } }
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -59,7 +57,6 @@ namespace UnityEngine
 			set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
@@ -89,7 +86,6 @@ namespace UnityEngine
 		public static Camera current { get { return null; } }
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
-		public float aspect { get { return (float)pixelWidth / pixelHeight; } }
 
 		float UnitsPerPixel { get { return orthographicSize * 2f / pixelHeight; } }
 		public Vector3 ScreenToWorldPoint(Vector3 p)
@@ -114,9 +110,7 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	/// <summary>Touches that the host feeds for the next frame. As on a device, the first finger
@@ -165,7 +159,6 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public Vector2 offset;
-		public bool isTrigger;
 		internal Vector2 Center { get { return transform.TransformPoint(offset); } }
 		public virtual Bounds bounds { get { return new Bounds(Center, Vector3.zero); } }
 		public virtual bool OverlapPoint(Vector2 point) { return false; }
@@ -230,7 +223,6 @@ namespace UnityEngine
 	public static class Physics2D
 	{
 		public const int DefaultRaycastLayers = ~4;
-		public const int AllLayers = -1;
 
 		static IEnumerable<Collider2D> Colliders(int layerMask)
 		{

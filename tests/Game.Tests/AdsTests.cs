@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -12,14 +10,10 @@ public class AdsTests : Game
 	public void AdsButtonPlaysTheWeightedPickBehindTheKidLockAndItsRewardUnlocks()
 	{
 		Start();
-		Line("tap Ads Button");
-		Line("tap " + Answer(false));
-		Assert.True(Find("Ads Lock").activeSelf);
-		Line("tap Ads Button");
-		Line("tap " + Answer(true));
+		Unlock();
 		Assert.Contains("IronSource: showRewardedVideo", Log.ToString());
 		Assert.Equal(1, PlayerPrefs.GetInt("AdIndex"));
-		Assert.False(Find("Ads Lock").activeSelf);
+		Assert.False(Find("Ads Lock").activeSelf || Find("floor1_lock").activeInHierarchy);
 		Assert.True(Find("Unlock Animation").activeSelf);
 		Assert.True(PlayerPrefs.HasKey("AdsTimer"));
 	}
@@ -43,19 +37,21 @@ public class AdsTests : Game
 	}
 
 	[Fact]
-	public void UnlockCountsDownTwentyMinutesFromTheSavedTimeThenTheLockReturns()
+	public void UnlockCountsDownTwentyMinutesFromTheSavedTimeOpensTheFloorsThenOnlyTheKeptLocksReturn()
 	{
-		PlayerPrefs.SetString("AdsTimer", DateTime.Now.AddMinutes(-20).AddSeconds(2).ToString());
+		PlayerPrefs.SetString("AdsTimer", DateTime.Now.AddMinutes(-10).ToString());
+		PlayerPrefs.SetInt("Floor3_Count", 0);
 		Start();
-		Assert.False(Find("Ads Lock").activeSelf);
-		Assert.Matches("^00:0[12]$", Find("Ads Timer").GetComponent<Text>().text);
-		Thread.Sleep(2100);
+		Assert.False(Find("Ads Lock").activeSelf || Find("floor1_lock").activeInHierarchy);
+		Assert.Matches("^09:[0-5][0-9]$", Find("Ads Timer").GetComponent<Text>().text);
+		// Ten minutes on: the unlock has run out.
+		Find("AdsController").GetComponent<AdsController>().m_TimeWatched = DateTime.Now.AddMinutes(-20);
 		Line("wait 0.1");
 		Assert.True(Find("Lock Animation").activeSelf);
 		Assert.False(Find("Ads Timer").activeSelf);
 		Line("wait 1");
-		Assert.True(Find("Ads Lock").activeSelf);
-		Assert.False(Find("Lock Animation").activeSelf);
+		Assert.True(Find("Ads Lock").activeSelf && Find("floor1_lock").activeInHierarchy);
+		Assert.False(Find("floor3_lock").activeInHierarchy || Find("Lock Animation").activeSelf);
 	}
 
 	[Fact]
@@ -108,13 +104,5 @@ public class AdsTests : Game
 	{
 		Line("tap Ads Button");
 		Line("tap " + Answer(true));
-	}
-
-	/// <summary>The answer button a person picks after reading the task "a + b = ?", or a wrong one.</summary>
-	static string Answer(bool right)
-	{
-		string[] w = Find("KidLock Task").GetComponent<TextMesh>().text.Split(' ');
-		string sum = (int.Parse(w[0]) + int.Parse(w[2])).ToString();
-		return Host.Objects.First(g => g.name.StartsWith("KidLock Answer") && (g.GetComponent<TextMesh>().text == sum) == right).name;
 	}
 }

@@ -2,6 +2,7 @@
 // PlayerPrefs in a new temp folder.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -36,6 +37,14 @@ public abstract class Game : IDisposable
 	protected void Line(string line) { Runner.Line(line); }
 
 	protected static GameObject Find(string name) { return Runner.Find(name); }
+
+	/// <summary>The answer button a person picks after reading the task "a + b = ?", or a wrong one.</summary>
+	protected static string Answer(bool right)
+	{
+		string[] w = Find("KidLock Task").GetComponent<TextMesh>().text.Split(' ');
+		string sum = (int.Parse(w[0]) + int.Parse(w[2])).ToString();
+		return Host.Objects.First(g => g.name.StartsWith("KidLock Answer") && (g.GetComponent<TextMesh>().text == sum) == right).name;
+	}
 
 	public void Dispose()
 	{

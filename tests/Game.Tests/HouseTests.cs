@@ -91,6 +91,15 @@ public class HouseTests : Game
 	}
 
 	[Fact]
+	public void ATapOnAnItemLeavesItWhereItIs()
+	{
+		House(0);
+		Line("tap ball");
+		Line("wait 2");
+		At("ball", 7f, -22.6f);
+	}
+
+	[Fact]
 	public void ADropAreaSnapsOnlyTheItemWithItsId()
 	{
 		House(0);
@@ -167,5 +176,7 @@ public class HouseTests : Game
 		Line("drag ball 1608 300");
 		Line("wait 2");
 		At("ball", 9f, -22.6f);
+		// Dropped there: its depth follows its floor point.
+		Assert.Equal(-0.226f, Find("ball").transform.position.z, 3);
 	}
 }

@@ -67,7 +67,7 @@ public class MoreAppsTests : Game
 	[Fact]
 	public void TheAmazonFeedsGroupsAndLiteEntriesAndThePageInTheDeviceLanguage()
 	{
-		PlayerPrefs.SetInt("amazon", 1);
+		Environment.SetEnvironmentVariable("GAME_STORE", "amazon");
 		Environment.SetEnvironmentVariable("GAME_DEVICE_LANGUAGE", "ru");
 		try
 		{
@@ -77,7 +77,12 @@ public class MoreAppsTests : Game
 				Line("wait 3");
 			}
 		}
-		finally { Environment.SetEnvironmentVariable("GAME_DEVICE_LANGUAGE", null); }
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_STORE", null);
+			Environment.SetEnvironmentVariable("GAME_DEVICE_LANGUAGE", null);
+		}
+		Assert.True(File.Exists(Data("old/house_amazon.xml")));
 		Assert.Equal("Image Placer", Find("cover.png").transform.parent.name);
 		Assert.Equal("Fun for All", Find("cars.png").transform.parent.name);
 		Assert.Equal("Other Apps", Find("farm.png").transform.parent.name);
@@ -86,6 +91,22 @@ public class MoreAppsTests : Game
 		Line("tap More Apps Button");
 		Line("tap Review");
 		Assert.Contains("OpenURL: https://amazon.example/house/review", Log.ToString());
+	}
+
+	[Fact]
+	public void OfflineTheCachedLiteEntryIsReadAsItWasSavedAndNotDrawn()
+	{
+		PlayerPrefs.SetInt("amazon", 1);
+		using (Serve())
+		{
+			Start();
+			Line("wait 3");
+		}
+		Start();
+		Line("wait 3");
+		Assert.True(Find("More Apps Loader").GetComponent<FileDownloader>().imageList.ContainsKey("house_lite.png"));
+		Assert.Throws<ArgumentException>(() => Find("house_lite.png?name=house_lite"));
+		Assert.NotNull(Find("farm.png"));
 	}
 
 	[Fact]

@@ -27,6 +27,25 @@ public class RoomsTests : Game
 	}
 
 	[Fact]
+	public void AShutBoxSwitchesOffItsItemsAndThoseThatComeIn()
+	{
+		House(2);
+		Assert.False(Get<Dragable>("sock").active);
+		Line("drag rattle 744 410");
+		Line("wait 1");
+		Assert.False(Get<Dragable>("rattle").active);
+
+		House(1);
+		Line("tap fridge");
+		Line("drag milk 960 389");
+		Line("tap fridge");
+		Line("drag milk 647 464");
+		Line("wait 1");
+		Assert.Same(Get<Box>("fridge_shelf 1"), Get<Dragable>("milk").holder);
+		Assert.False(Get<Dragable>("milk").active);
+	}
+
+	[Fact]
 	public void TheDrumBouncesWithASoundOnlyWhileItsBoxIsEmpty()
 	{
 		House(2);

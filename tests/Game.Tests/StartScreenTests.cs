@@ -74,6 +74,22 @@ public class StartScreenTests : Game
 	}
 
 	[Fact]
+	public void AShownLockTakesItsFloorsTouchUntilItsCountIsDone()
+	{
+		ApplicationModel.goto2ndScreen = true;
+		Start();
+		Line("wait 1");
+		Line("tap floor3");
+		Line("wait 1");
+		Assert.Equal("StartScreen", SceneManager.GetActiveScene().name);
+		PlayerPrefs.SetInt("Floor3_Count", 1);
+		Line("tap Watch Ad 3");
+		Line("tap floor3");
+		Line("wait 1");
+		Assert.Equal((2, "PreloaderScene"), (ApplicationModel.nextFloor, SceneManager.GetActiveScene().name));
+	}
+
+	[Fact]
 	public void TheGiftLowersEachFloorCountHidesTheLocksAndIsTakenOnce()
 	{
 		Start();

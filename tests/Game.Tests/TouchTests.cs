@@ -67,14 +67,6 @@ public class TouchTests : Game
 		Assert.Equal(new[] { -1, -1, 0 }, Bound());
 	}
 
-	/// <summary>The answer button a person picks after reading the task "a + b = ?", or a wrong one.</summary>
-	static string Answer(bool right)
-	{
-		string[] w = Find("KidLock Task").GetComponent<TextMesh>().text.Split(' ');
-		string sum = (int.Parse(w[0]) + int.Parse(w[2])).ToString();
-		return Host.Objects.First(g => g.name.StartsWith("KidLock Answer") && (g.GetComponent<TextMesh>().text == sum) == right).name;
-	}
-
 	static void Fingers(params (int id, string name, TouchPhase phase)[] fingers)
 	{
 		Input.Feed(fingers.Select(f => new Touch { fingerId = f.id, position = Runner.ScreenPoint(f.name), phase = f.phase }).ToArray());
