@@ -156,7 +156,7 @@ public class Dragable :MonoBehaviour {
     /// </summary>
     public void SortColls(Collider2D[] colls) {
 		for (int i = 1; i < colls.Length; i++) {
-			for (int j = i; j > 1; j--) {
+			for (int j = i; j > 0; j--) {
 				if(colls[j-1].transform.position.z <= colls[j].transform.position.z) break;
 
 				Collider2D tmp = colls[j - 1];
@@ -224,6 +224,10 @@ public class Dragable :MonoBehaviour {
 				this.charakter.animateMovement = true;
 				this.charakter.isTakingItems = true;
 			}
+			// Let go with no move in between, it drops back where it is, into the holder it was in.
+			this.destinationObject = null;
+			this.destinationHolder = this.holder;
+			this.destinationPoint = new Vector2(base.transform.position.x, base.transform.position.y + this.bottom);
 			if (this.holder != null) {
 				this.holder.Remove(this);
 				this.holder = null;
@@ -515,6 +519,7 @@ public class Dragable :MonoBehaviour {
             {
 				iTween.ScaleTo(this.image, this.startScale, 0.2f);
 			}
+			this.clicked = true;
 			this.moving = false;
 			if (this.enabledrop) {
 				// A portal takes the item instead of a normal drop.

@@ -28,6 +28,7 @@ public class DragableSounds : MonoBehaviour {
 
     private void Drg_OnThisDroped()
     {
+        CancelInvoke("PlayLoopOnDelay");
         sourse.Stop();
     }
 

@@ -278,7 +278,7 @@ public class Moving : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 zero = Vector3.zero;
+		Vector3 zero = cameraInstance.transform.position;
 		if (m_CameraEnable)
 		{
 			// Panning from dragMove only advances while the camera is still inside
@@ -415,16 +415,18 @@ public class Moving : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Input is dropped during a floor change and while the HUD holds a touch.
+	/// Input is dropped during a floor change and while the HUD holds a touch, save the lift of a
+	/// finger that holds an object, so the object is let go.
 	/// </summary>
 	private void HandleTouch(TouchInfo touchInfo)
 	{
-		if (!enableMovement || ChangingFloor > 0)
+		bool holding = touchInfo.phase == TouchPhase.Ended && dragObjects.ContainsKey(touchInfo.fingerId);
+		if ((!enableMovement || ChangingFloor > 0) && !holding)
 		{
 			return;
 		}
 
-		if (hudtouchManager.isTouching)
+		if (hudtouchManager.isTouching && !holding)
 		{
 			return;
 		}
@@ -618,7 +620,8 @@ public class Moving : MonoBehaviour
 							currentFloorY += step;
 								if (currentFloorY > maximumV)//超过最大值了
 								{
-								currentFloorY = maximumV;
+								// Past the limit from a floor the buttons reach (floor 0), it stays.
+								currentFloorY = Mathf.Max(maximumV, currentFloorY - step);
 								}
 								destPos.y = currentFloorY * cameraScale;
 							}
@@ -638,6 +641,8 @@ public class Moving : MonoBehaviour
 						// Inverse of the floor formula: 13.6 / 6.8 = 2 gives floor 1.
 						currentFloor = Mathf.RoundToInt(3f - currentFloorY / step);
 						elevator.chageFloor(currentFloor);
+						downButton.SetActive(currentFloor != 0);
+						upButton.SetActive(currentFloor != 3);
 					}
 					}
 					else if (alignToFloor)
@@ -746,9 +751,10 @@ public class Moving : MonoBehaviour
 
 	public void GoToFloorTween(int gotToFloorId)
 	{
-		ChangingFloor = 1;
+		ChangingFloor = 2;
 		currentFloor = gotToFloorId;
 		currentFloorY = (float)(3 - gotToFloorId) * step;
+		destPos.y = currentFloorY * cameraScale;
 		Vector3 vector = -destPos / cameraScale;
 		vector.z = -10f;
 		iTween.MoveTo(cameraInstance.gameObject, vector, 1f);

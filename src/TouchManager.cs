@@ -85,14 +85,15 @@ public class TouchManager : MonoBehaviour
             case TouchPhase.Ended:
             case TouchPhase.Canceled:
                 Collider2D coll = (Collider2D)dragObjects[touchInfo.fingerId];
-                if (coll != null)
+                if (dragObjects.ContainsKey(touchInfo.fingerId))
                 {
-					// The entry is removed and isTouching updated before the receiver gets Ended.
+					// The entry is removed and isTouching updated before the receiver gets Ended,
+					// also when the held collider was destroyed meanwhile.
 					dragObjects.Remove(touchInfo.fingerId);
 					if(dragObjects.Count <= 0){
 						isTouching = false;
 				    }
-                    coll.gameObject.SendMessage("OnTouch", touchInfo, SendMessageOptions.DontRequireReceiver);
+                    if (coll != null) coll.gameObject.SendMessage("OnTouch", touchInfo, SendMessageOptions.DontRequireReceiver);
                 }
                 break;
 

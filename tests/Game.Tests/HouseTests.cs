@@ -50,6 +50,18 @@ public class HouseTests : Game
 	}
 
 	[Fact]
+	public void GoToFloorTweenMovesTheViewToTheFloorAndTouchesStillPan()
+	{
+		House(1);
+		Moving.instance.GoToFloorTween(2);
+		Line("wait 2");
+		At("Main Camera", 8.5f, -6.8f);
+		Line("drag 500 540 1500 540");
+		Line("wait 1");
+		Assert.True(Find("Main Camera").transform.position.x < 8f);
+	}
+
+	[Fact]
 	public void GotoPointMovesTheViewToThePointsRowAndX()
 	{
 		House(0);
@@ -95,6 +107,11 @@ public class HouseTests : Game
 	{
 		House(0);
 		Line("tap ball");
+		Line("wait 2");
+		At("ball", 7f, -22.6f);
+		// A press let go at once, with no move between.
+		Touch(Runner.ScreenPoint("ball"), TouchPhase.Began);
+		Touch(Runner.ScreenPoint("ball"), TouchPhase.Ended);
 		Line("wait 2");
 		At("ball", 7f, -22.6f);
 	}

@@ -68,6 +68,10 @@ public class RoomsTests : Game
 		AudioSource source = Get<AudioSource>("rattle");
 		Assert.Equal(new[] { "rattle_shake", "rattle_loop" }, Played(source));
 		Assert.False(source.isPlaying);
+		// Let go before the loop's delay: the loop does not start after the drop.
+		Line("tap rattle");
+		Line("wait 1");
+		Assert.False(source.isPlaying);
 	}
 
 	[Fact]

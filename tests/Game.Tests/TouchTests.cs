@@ -67,6 +67,32 @@ public class TouchTests : Game
 		Assert.Equal(new[] { -1, -1, 0 }, Bound());
 	}
 
+	[Fact]
+	public void AHudFingerWhoseColliderIsDestroyedIsFreedWhenLifted()
+	{
+		House(1);
+		Fingers((0, "goto_button", TouchPhase.Began));
+		Object.Destroy(Find("goto_button"));
+		Fingers((0, "down_button", TouchPhase.Stationary));
+		Fingers((0, "down_button", TouchPhase.Ended));
+		Line("tap down_button");
+		Line("wait 3");
+		Assert.Equal(0, Moving.instance.currentFloor);
+	}
+
+	[Fact]
+	public void AnItemLetGoWhileTheHudIsHeldIsStillDropped()
+	{
+		House(0);
+		Fingers((1, "ball", TouchPhase.Began));
+		Fingers((1, "ball_slot", TouchPhase.Moved));
+		Fingers((0, "goto_button", TouchPhase.Began), (1, "ball_slot", TouchPhase.Stationary));
+		Fingers((0, "goto_button", TouchPhase.Stationary), (1, "ball_slot", TouchPhase.Ended));
+		Fingers((0, "goto_button", TouchPhase.Ended));
+		Line("wait 1");
+		Assert.Same(Find("ball").GetComponent<Dragable>(), Find("ball_slot").GetComponent<DropArea>().dragItem);
+	}
+
 	static void Fingers(params (int id, string name, TouchPhase phase)[] fingers)
 	{
 		Input.Feed(fingers.Select(f => new Touch { fingerId = f.id, position = Runner.ScreenPoint(f.name), phase = f.phase }).ToArray());
