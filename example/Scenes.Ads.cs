@@ -17,7 +17,7 @@ public static partial class Scenes
 		ads.m_Data.m_Data.Add(new AdsPriority("IRONSOURCE", 2));
 		ads.m_Data.m_Data.Add(new AdsPriority("CROSSPROMO", 1));
 		Make<CrossPromoteVideo>("CrossPromoteVideo").m_VideoUrl = "https://moreapps.example/videos/house.mp4";
-		if (UnityEngine.Object.FindObjectOfType<LimitAD>() == null) Make<LimitAD>("LimitAD");
+		Make<LimitAD>("LimitAD");
 		Make<MyBannerControl>("Banner");
 
 		AdsController controller = Make<AdsController>("AdsController");

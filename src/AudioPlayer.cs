@@ -73,6 +73,8 @@ public class AudioPlayer : MonoBehaviour {
 		sfxLoopingPlayer.loop = false;
 		StopPlayingSfxLoop2();
 		sfxLoopingPlayer2.loop = false;
+		StopPlayingSfx2();
+		sfxPlayer2.loop = false;
 		StopPlayingVoice();
 		voicePlayer.loop = false;
 	}

@@ -18,12 +18,12 @@ public class Drum : MonoBehaviour, IClickable
             // half-scaled size.
             transform.localScale = new Vector3(1, 1, 1);
             Moving.PlaySound(clip, 1.0f);
-            iTween.ScaleTo(gameObject, iTween.Hash("scale", toScale, "time", 0.3f, "ease", iTween.EaseType.easeInOutCirc));
+            iTween.ScaleTo(gameObject, iTween.Hash("scale", toScale, "time", 0.3f, "easetype", iTween.EaseType.easeInOutCirc));
             // The second tween waits 0.3 s, the first tween's length, so the drum grows and then
             // returns, 0.6 s in all.
-            iTween.ScaleTo(gameObject, iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.3f, "delay", 0.3f, "ease", iTween.EaseType.easeInOutCirc));
-            iTween.MoveTo(gameObject, iTween.Hash("position", pos + toMove, "time", 0.3f, "ease", iTween.EaseType.easeInOutCirc));
-            iTween.MoveTo(gameObject, iTween.Hash("position", pos, "time", 0.3f, "delay", 0.3f, "ease", iTween.EaseType.easeInOutCirc));
+            iTween.ScaleTo(gameObject, iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.3f, "delay", 0.3f, "easetype", iTween.EaseType.easeInOutCirc));
+            iTween.MoveTo(gameObject, iTween.Hash("position", pos + toMove, "time", 0.3f, "easetype", iTween.EaseType.easeInOutCirc));
+            iTween.MoveTo(gameObject, iTween.Hash("position", pos, "time", 0.3f, "delay", 0.3f, "easetype", iTween.EaseType.easeInOutCirc));
         }
     }
 

@@ -57,8 +57,8 @@ public class Easel : MonoBehaviour, IClickable {
                             Vector3 deltaPos = (pos - lastPosition)/Time.deltaTime;
                             // Eases volume halfway toward speed/10, capped at 1, each step, then
                             // scales by SoundVolume. A speed of 5 units/s from 0 gives 0.25.
-                            _soundVolume = (_soundVolume + (Mathf.Min(deltaPos.magnitude / 10, 1) - _soundVolume) * 0.5f) * SoundVolume;
-                            audioS.volume = _soundVolume;
+                            _soundVolume = _soundVolume + (Mathf.Min(deltaPos.magnitude / 10, 1) - _soundVolume) * 0.5f;
+                            audioS.volume = _soundVolume * SoundVolume;
                             lastPosition = pos;
                             // A segment is added only after the pointer moves more than 0.1 units,
                             // which also limits how many sprites appear.
@@ -70,9 +70,7 @@ public class Easel : MonoBehaviour, IClickable {
                                 // X scale of length/0.2, e.g. 0.5 units gives 2.5; this only fits
                                 // if the line sprite is 0.2 units wide.
                                 newLine.localScale = new Vector3(delta.magnitude / 0.2f, 1, 1);
-                                // Dividing by 3.14 instead of pi makes the angle about 0.05% too
-                                // large.
-                                newLine.rotation = Quaternion.Euler(0, 0, (float)Math.Atan2(delta.y, delta.x) / 3.14f * 180f);
+                                newLine.rotation = Quaternion.Euler(0, 0, (float)Math.Atan2(delta.y, delta.x) / Mathf.PI * 180f);
                                 newLine.localPosition = new Vector3(newLine.localPosition.x, newLine.localPosition.y, 0);
                                 allLines.Add(newLine);
                                 lastPoint = pos;

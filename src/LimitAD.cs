@@ -7,9 +7,19 @@ public class LimitAD : MonoBehaviour
 {
     float lastTime;
     float CD = 180;
+    static LimitAD instance;
     // Start is called before the first frame update
     void Start()
     {
+        // A scene loaded again brings another copy: the first one is kept, and the copy is switched
+        // off so that its Update does not run before Destroy takes it at the end of the frame.
+        if (instance != null)
+        {
+            enabled = false;
+            Destroy(gameObject);
+            return;
+        }
+        instance = this;
         DontDestroyOnLoad(this);
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -98,6 +99,10 @@ public class AdsTests : Game
 		Assert.DoesNotContain("PlayCheatFullVideo", Log.ToString());
 		Line("wait 1");
 		Assert.Contains("PlayCheatFullVideo", Log.ToString());
+		// The start screen loaded again keeps the one timer.
+		SceneManager.LoadScene(Runner.StartScreen);
+		Line("wait 180");
+		Assert.Equal(2, Regex.Matches(Log.ToString(), "PlayCheatFullVideo").Count);
 	}
 
 	void Unlock()

@@ -54,6 +54,7 @@ public class LangTests : Game
 		audio.PlayVoiceOneShot(line2);
 		audio.PlayOneShot(line2, 0, 2);
 		audio.StartPlayingSfxLoop(line2);
+		audio.StartPlayingSfx2(line2);
 		Host.Step();
 		Assert.Equal(new[] { line1 }, audio.voicePlayer.played);
 		Assert.InRange(audio.sfxPlayer.pitch, 1.9f, 2.1f);
@@ -65,7 +66,7 @@ public class LangTests : Game
 		}
 		finally { audio.TurnOnAllSound(true); }
 		audio.StopAllSounds();
-		Assert.False(audio.IsPlayingVoise() || audio.IsPlayingSfx() || audio.IsPlayingSfxLoop() || audio.sfxLoopingPlayer.loop);
+		Assert.False(audio.IsPlayingVoise() || audio.IsPlayingSfx() || audio.IsPlayingSfxLoop() || audio.sfxLoopingPlayer.loop || audio.IsPlayingSfx2() || audio.sfxPlayer2.loop);
 	}
 
 	[Fact]
