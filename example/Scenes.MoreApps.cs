@@ -1,6 +1,7 @@
 // The start screen's more-apps parts: the loader (FileDownloader, LoadFromInternet, LoadLocaly),
-// the more-apps button with the feed's button image, the more-apps window (MoreAppsIOS) holding
-// the feed's images (ImagePlacer) and the grown-ups page, and the adverts icon (MoreAppsIcon).
+// the more-apps button behind the kid lock with the feed's button image, the more-apps window
+// (MoreAppsIOS) holding the feed's images (ImagePlacer) and the grown-ups page, and the adverts
+// icon (MoreAppsIcon).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -38,6 +39,7 @@ public static partial class Scenes
 		MoreAppsButtonIntro intro = button.AddComponent<MoreAppsButtonIntro>();
 		intro.m_PlayButton = hud.Find("play_button").GetComponent<Button>();
 		intro.MoreApps = moreApps;
+		intro.kidlock = hud.Find("KidLock").GetComponent<KidLock>();
 
 		GameObject loader = Make("More Apps Loader");
 		FileDownloader downloader = loader.AddComponent<FileDownloader>();

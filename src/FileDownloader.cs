@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.IO;
@@ -34,7 +35,7 @@ public class FileDownloader : MonoBehaviour {
         LoadLocaly loadLocaly;
 
 	// Use this for initialization
-	void Start () 
+	IEnumerator Start () 
 	{
 	    xmlURLMoreAppsIOS = GameData.instance.xmlURLMoreAppsIOS;
         if (GameData.instance.isIosLite)
@@ -71,16 +72,19 @@ public class FileDownloader : MonoBehaviour {
             Directory.CreateDirectory(Application.persistentDataPath + "/new/");
         }
 
-        // These probes are synchronous network calls, so Start blocks until each one answers or
-        // fails.
+        // These probes are requests that Start waits for as a coroutine, so the frames go on
+        // until each one answers or fails.
         string pageHtml;
+        WWW probe;
         if (PlayerPrefs.GetInt("amazon", 0) == 1)
         {
-                pageHtml = GetHtmlFromUri(xmlURLMoreAppsAmazon);
+                probe = new WWW(xmlURLMoreAppsAmazon);
         } else
         {
-                pageHtml = GetHtmlFromUri(xmlURLMoreAppsGoogle);
+                probe = new WWW(xmlURLMoreAppsGoogle);
         }
+        yield return probe;
+        pageHtml = string.IsNullOrEmpty(probe.error) ? probe.text : string.Empty;
         // Downloads only if the probe returned text and the list was not already downloaded;
         // otherwise it loads locally.
         if (!pageHtml.Equals(string.Empty) && !NextLevelName.isDownloadedMoreApps)
@@ -114,7 +118,9 @@ public class FileDownloader : MonoBehaviour {
                 Directory.CreateDirectory(Application.persistentDataPath + "/newGrownUps/");
             }
 
-            pageHtml = GetHtmlFromUri(xmlURLForGrownUps);
+            probe = new WWW(xmlURLForGrownUps);
+            yield return probe;
+            pageHtml = string.IsNullOrEmpty(probe.error) ? probe.text : string.Empty;
             if (!pageHtml.Equals(string.Empty) && !NextLevelName.isDownloadedGrownUps)
             {
                 loadFromInternet.BeginForGronwUps(xmlURLForGrownUps);

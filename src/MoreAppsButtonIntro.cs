@@ -48,12 +48,20 @@ public class MoreAppsButtonIntro : MonoBehaviour, ILockable
 	{
 		// Requires a Button on the same GameObject.
 		button = GetComponent<Button>();
-		// Every release goes straight to AccessGranted and the store.
+		// A release opens the kid lock when one is needed and assigned, else goes straight to
+		// AccessGranted and the store.
 		button.OnRelease += Button_OnRelease;
 	}
 
 	private void Button_OnRelease(TouchInfo touchInfo)
 	{
+		if(needKidlock && kidlock!=null)
+		{
+			kidlock.gameObject.SetActive(false);
+			kidlock.gameObject.SetActive(true);
+			kidlock.activeILockEnabler=this;
+			return;
+		}
 		AccessGranted();
 	}
 }

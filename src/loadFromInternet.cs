@@ -103,6 +103,7 @@ public class LoadFromInternet : MonoBehaviour
 
             if (error)
             {
+                tmpWWW.Dispose();
                 break;
             }
             int which = urls[i].LastIndexOf('/');
@@ -118,6 +119,7 @@ public class LoadFromInternet : MonoBehaviour
             }
             else
                 SaveFile(Application.persistentDataPath + "/newGrownUps/" + fileName, tmpWWW.bytes);
+            tmpWWW.Dispose();
 
 
 
@@ -184,15 +186,19 @@ public class LoadFromInternet : MonoBehaviour
                 print("ERROR DOWNLOADING MORE APPS LINK");
                 print(">>>" + tmpWWW.error);
             }
-            else
+            else if (!error)
             {
                 SaveFile(Application.persistentDataPath + "/new/" + fileName, tmpWWW.bytes);
                 if (moreAppsImage)
-                    moreAppsImage.sprite = Sprite.Create(tmpWWW.texture, new Rect(0, 0, tmpWWW.texture.width, tmpWWW.texture.height), new Vector2(0.5f, 0.5f));
+                {
+                    Texture2D t = tmpWWW.texture;
+                    moreAppsImage.sprite = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f));
+                }
 
                 // Set only after the button image arrives.
                 MoreAppsButtonIntro.needMoreAppsButton = true;
             }
+            tmpWWW.Dispose();
 
 
 
@@ -221,6 +227,7 @@ public class LoadFromInternet : MonoBehaviour
 
             if (error)
             {
+                tmpWWW.Dispose();
                 break;
             }
 
@@ -262,6 +269,7 @@ public class LoadFromInternet : MonoBehaviour
                 }
 
             }
+            tmpWWW.Dispose();
 
 
         }

@@ -114,13 +114,18 @@ public class LoadLocaly : MonoBehaviour
             else
             {
                 if (moreAppsImage)
-                    moreAppsImage.sprite = Sprite.Create(tmpWWW.texture, new Rect(0, 0, tmpWWW.texture.width, tmpWWW.texture.height), new Vector2(0.5f, 0.5f));
+                {
+                    Texture2D t = tmpWWW.texture;
+                    moreAppsImage.sprite = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f));
+                }
                 MoreAppsButtonIntro.needMoreAppsButton = true;
             }
         }
 
 
-        // Cleared even when the button image failed.
+        // Cleared and drawn even when the button image failed: only the catalogue's images count
+        // for the Redraw below.
+        error = false;
         imagePlacer.CleanDrawPlace();
 
         for (int i = 0; i < urls.Count; i++)
@@ -137,6 +142,7 @@ public class LoadLocaly : MonoBehaviour
                 error = true;
 
     print("error loading" + tmpWWW.url);
+                tmpWWW.Dispose();
             }
             else
             {
@@ -145,6 +151,7 @@ public class LoadLocaly : MonoBehaviour
                 int which = urls[i].LastIndexOf('/');
                 string fileName = urls[i].Substring(which + 1);
                 Texture2D t = tmpWWW.texture;
+                tmpWWW.Dispose();
                 if (which2 > -1) { GetComponent<FileDownloader>().imageList[fileName] = t; continue; }
                 imagePlacer.imageList.Add(t);
                 imagePlacer.imageNames.Add(fileName);

@@ -1,6 +1,11 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +42,7 @@ public class MoreAppsTests : Game
 		Assert.True(File.Exists(Data("old/house_google_update2016_11_22.xml")) && File.Exists(Data("old/fish.png")) && File.Exists(Data("oldGrownUps/grownups_android.xml")));
 		Assert.Empty(Directory.GetFiles(Data("new")));
 		Line("tap More Apps Button");
+		Line("tap " + Answer(true));
 		Line("show Grown Ups Title");
 		Line("tap fish.png");
 		Assert.True(Find("fish.png").activeInHierarchy);
@@ -89,6 +95,7 @@ public class MoreAppsTests : Game
 		Assert.True(File.Exists(Data("old/house_lite.png")));
 		Assert.Equal("Для взрослых", Find("Grown Ups Title").GetComponent<UnityEngine.UI.Text>().text);
 		Line("tap More Apps Button");
+		Line("tap " + Answer(true));
 		Line("tap Review");
 		Assert.Contains("OpenURL: https://amazon.example/house/review", Log.ToString());
 	}
@@ -144,10 +151,66 @@ public class MoreAppsTests : Game
 	}
 
 	[Fact]
-	public void TheMoreAppsButtonTurnsPlayOffAndOpensTheStore()
+	public void OfflineAMissingCachedButtonImageLeavesTheCatalogueDrawn()
+	{
+		using (Serve())
+		{
+			Start();
+			Line("wait 3");
+		}
+		File.Delete(Data("old/button.png"));
+		Start();
+		Line("wait 3");
+		Assert.NotNull(Find("farm.png"));
+	}
+
+	[Fact]
+	public void AServerThatNeverAnswersHoldsUpNoFrame()
+	{
+		TcpListener silent = new TcpListener(IPAddress.Loopback, s_Port);
+		silent.Start();
+		Stopwatch watch = Stopwatch.StartNew();
+		Start();
+		Line("wait 1");
+		silent.Stop();
+		Assert.InRange(watch.Elapsed.TotalSeconds, 0, 10);
+	}
+
+	/// <summary>The server answers every request with the feed, but holds the button image's.</summary>
+	[Fact]
+	public void AButtonImageThatTimesOutIsNotShown()
+	{
+		byte[] feed = File.ReadAllBytes(Path.Combine(Folder, "moreapps/house_google_update2016_11_22.xml"));
+		TcpListener server = new TcpListener(IPAddress.Loopback, s_Port);
+		server.Start();
+		Task.Run(async () =>
+		{
+			while (true)
+			{
+				TcpClient client = await server.AcceptTcpClientAsync();
+				StreamReader reader = new StreamReader(client.GetStream());
+				string head = reader.ReadLine();
+				while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+				if (head.Contains("button.png")) continue;
+				client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + feed.Length + "\r\nConnection: close\r\n\r\n"));
+				client.GetStream().Write(feed);
+				client.Close();
+			}
+		});
+		Start();
+		Line("wait 12");
+		server.Stop();
+		Assert.Null(Find("More Apps Button").GetComponent<SpriteRenderer>().sprite);
+	}
+
+	[Fact]
+	public void TheMoreAppsButtonOpensTheKidLockWhoseRightAnswerTurnsPlayOffAndOpensTheStore()
 	{
 		Start();
 		Line("tap More Apps Button");
+		Assert.True(Find("KidLock").activeSelf);
+		Assert.False(Find("More Apps Window").activeInHierarchy);
+		Line("tap " + Answer(true));
 		Assert.False(Find("play_button").GetComponent<Button>().isActive);
 		Assert.True(Find("More Apps Window").activeInHierarchy);
 	}
